@@ -24,9 +24,9 @@ public class SimpleDictionary : Form {
       lblDict.Size = new System.Drawing.Size(70, 20);
       dict.Location = new System.Drawing.Point(100, 5);
       dict.Size = new System.Drawing.Size(250, 25);
-      string dataDir = System.Environment.CurrentDirectory + @"\data";
+      string dataDir = System.IO.Path.Combine(System.Environment.CurrentDirectory, "data");
       string[] noDictsFound = new string[4] {" No dictionaries found in the \"data\" directory.", 
-         " You can download free dictionaries at http://www.dicts.info/uddl.php", null, null};
+         " You can download free dictionaries at http://www.dicts.info/uddl.php", "", ""};
       if (System.IO.Directory.Exists(dataDir)) {
          System.IO.DirectoryInfo di = new System.IO.DirectoryInfo(dataDir);
          System.IO.FileInfo[] fileInfos = di.GetFiles();
@@ -102,7 +102,7 @@ public class SimpleDictionary : Form {
       try { // Process the file into rows and place 
 		    //  lines with matches into array
 		const int maxItems = 300; // Don't want to return too many		
-         System.IO.StreamReader sr = System.IO.File.OpenText("data\\" + file);
+         System.IO.StreamReader sr = System.IO.File.OpenText(System.IO.Path.Combine("data", file));
          string input;
 		 do {
 			input = sr.ReadLine();
