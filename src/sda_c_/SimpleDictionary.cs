@@ -114,6 +114,9 @@ public class SimpleDictionary : Form {
 		 string[] mDef  = new string[maxItems];		 		
 		 do {
 		    int match = input.IndexOf(word);
+		    // skip matches inside a word: take the first at the start of the line or of a word
+		    while (match > 0 && input[match-1] != '\t' && input[match-1] != ' ')
+		       match = input.IndexOf(word, match+1);
 		    if (match >=0) { // found at least one match	
 				if (match == 0 || input[match-1] == '\t' || input[match-1] == ' ') {
 				   // match found at the start of the line or of a word

@@ -12,7 +12,7 @@ public class SimpleDictionaryTests : System.IDisposable {
 
    private static readonly string[] words = {
       "# house words", "", "house\tdas Haus", "lighthouse\tder Leuchtturm",
-      "mouse\tdie Maus", "cat\tsmall house animal"};
+      "mouse\tdie Maus", "doghouse\ta house for a dog", "cat\tsmall house animal"};
 
    // The form with its own controls found by type, and the protected key handler
    private class Window : SimpleDictionary {
@@ -80,7 +80,7 @@ public class SimpleDictionaryTests : System.IDisposable {
       Window w = Start();
       w.SearchFor("house");
       Assert.Equal(new[] {"house\tdas Haus"}, w.Headwords.Lines);
-      Assert.Equal(new[] {"cat\tsmall house animal"}, w.Definitions.Lines);
+      Assert.Equal(new[] {"doghouse\ta house for a dog", "cat\tsmall house animal"}, w.Definitions.Lines);
       w.SearchFor("  ");
       Assert.Equal(new[] {"house\tdas Haus"}, w.Headwords.Lines);
       w.SearchFor("ouse");
